@@ -457,11 +457,11 @@ namespace CameraControl
             // 
             // saveFile
             // 
-            this.saveFile.Filter = "\"Contoso Camera Control|*.ctl|All files|*.*:";
+            this.saveFile.Filter = "Contoso Camera Control|*.ctl|All files|*.*";
             // 
             // openFile
             // 
-            this.openFile.Filter = "\"Contoso Camera Control|*.ctl|All files|*.*:";
+            this.openFile.Filter = "Contoso Camera Control|*.ctl|All files|*.*";
             // 
             // Clear
             // 
@@ -485,7 +485,7 @@ namespace CameraControl
             // 
             // saveVideo
             // 
-            this.saveVideo.Filter = "\"Avi Files (*.avi)|*.avi\"";
+            this.saveVideo.Filter = "Avi Files (*.avi)|*.avi";
             // 
             // UpdateBtn
             // 

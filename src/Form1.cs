@@ -392,9 +392,10 @@ namespace CameraControl
 
         private void Cameras_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // The camera choice is stored here but written to disk only when a later Settings.Save
-            // runs, for example on a channel change.
+            if (loading)
+                return;
             Properties.Settings.Default.Cameras = Cameras.SelectedIndex;
+            Properties.Settings.Default.Save();
         }
 
     private void Home_Click(object sender, EventArgs e)
@@ -534,6 +535,7 @@ namespace CameraControl
                 // list box keeps showing the old one.
                 bs.DataSource = actionlist;
                 bs.ResetBindings(false);
+                DeleteSelected.Enabled = true;
             }
         }
 
@@ -719,6 +721,8 @@ namespace CameraControl
             {
             if (saveVideo.ShowDialog() == DialogResult.OK)
             {
+                if (FinalVideo != null)
+                    EnableCamera_Click(sender, e);
                 Record.Text = "Stop";
                 FinalVideo = new VideoCaptureDevice(VideoCaptureDevices[Cameras.SelectedIndex].MonikerString);
                     FinalVideo.VideoResolution = FinalVideo.VideoCapabilities[0];
