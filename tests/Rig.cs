@@ -151,6 +151,23 @@ namespace CameraControl.Tests
             });
         }
 
+        /// <summary>
+        /// What ffprobe reads of a video file, decoding every frame: width, height, frames read and
+        /// duration, as "name=value" lines.
+        /// </summary>
+        public static string Probe(string file)
+        {
+            ProcessStartInfo start = new ProcessStartInfo("ffprobe", "-v error -count_frames -select_streams v:0 -show_entries stream=width,height,nb_read_frames:format=duration -of default=noprint_wrappers=1 \"" + file + "\"");
+            start.UseShellExecute = false;
+            start.RedirectStandardOutput = true;
+            using (Process ffprobe = Process.Start(start))
+            {
+                string read = ffprobe.StandardOutput.ReadToEnd();
+                ffprobe.WaitForExit();
+                return read;
+            }
+        }
+
         static System.Collections.Generic.IEnumerable<Control> Controls(Control parent)
         {
             foreach (Control c in parent.Controls)

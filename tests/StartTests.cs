@@ -20,15 +20,13 @@ namespace CameraControl.Tests
                 foreach (string axis in Axes)
                     Assert.Equal(channels, form.Get<ComboBox>(axis + "Channel").Items.Cast<string>());
                 Assert.All(Axes, a => Assert.Equal(0, form.Get<ComboBox>(a + "Channel").SelectedIndex));
-                // Choices made now come back at the next start, with their motors' ranges.
-                form.Get<ComboBox>("Cameras").SelectedIndex = 1;
+                // Channels chosen now come back at the next start, with their motors' ranges.
                 form.Get<ComboBox>("SlideChannel").SelectedIndex = 1;
                 form.Get<ComboBox>("PanChannel").SelectedIndex = 4;
                 form.Close();
             }
             using (Form1 form = Rig.Start("SIM1,SIM2", 2, fresh: false))
             {
-                Assert.Equal(1, form.Get<ComboBox>("Cameras").SelectedIndex);
                 Assert.Equal(new[] { 1, 4, 0, 0 }, Axes.Select(a => form.Get<ComboBox>(a + "Channel").SelectedIndex));
                 TrackBar slide = form.Get<TrackBar>("Slide"), pan = form.Get<TrackBar>("Pan"), tilt = form.Get<TrackBar>("Tilt");
                 Assert.Equal(new[] { 0, 20000, 10000 }, new[] { slide.Minimum, slide.Maximum, slide.Value });

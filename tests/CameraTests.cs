@@ -1,0 +1,134 @@
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using AForge.Video.DirectShow;
+using AForge.Video.FFMPEG;
+using RoboclawClassLib;
+using Xunit;
+
+namespace CameraControl.Tests
+{
+    public class CameraTests
+    {
+        static string Folder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "CameraControl.Tests.Video");
+            if (Directory.Exists(folder))
+                Directory.Delete(folder, true);
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
+        static string[] Texts(Form1 form, params string[] buttons)
+        {
+            return buttons.Select(b => form.Get<Button>(b).Text).ToArray();
+        }
+
+        [Fact]
+        public void NoCameraGreysEnableAndRecordAndTheChosenCameraIsRemembered()
+        {
+            using (Form1 form = Rig.Start("", 0))
+            {
+                Assert.Equal(new[] { "No Cameras Found" }, form.Get<ComboBox>("Cameras").Items.Cast<string>());
+                Assert.False(form.Get<Button>("EnableCamera").Enabled || form.Get<Button>("Record").Enabled);
+                form.Close();
+            }
+            using (Form1 form = Rig.Start("", 2))
+            {
+                form.Get<ComboBox>("Cameras").SelectedIndex = 1;
+                form.Close();
+            }
+            using (Form1 form = Rig.Start("", 2, fresh: false))
+            {
+                Assert.Equal(1, form.Get<ComboBox>("Cameras").SelectedIndex);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void EnableShowsLiveFramesAndDisableStopsThem()
+        {
+            using (Form1 form = Rig.Start("", 2))
+            {
+                PictureBox camera = form.Get<PictureBox>("Camera");
+                Button enable = form.Get<Button>("EnableCamera");
+                enable.PerformClick();
+                Assert.Equal("Disable", enable.Text);
+                Image first = null;
+                Assert.True(Rig.Until(() => (first = camera.BackgroundImage) != null));
+                Assert.True(Rig.Until(() => camera.BackgroundImage != first));
+                Assert.Equal(new Size(640, 480), camera.BackgroundImage.Size);
+                enable.PerformClick();
+                Assert.Equal("Enable", enable.Text);
+                Rig.Until(() => false, 200);
+                Assert.Null(camera.BackgroundImage);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void RecordWritesTheCameraWhileTheSequenceRunsAndStopEndsBoth()
+        {
+            string folder = Folder();
+            using (Form1 form = Rig.Start())
+            {
+                form.Axis("Slide", 1, speed: 1000);
+                form.AddKeyFrame(1000, 0);
+                form.AddKeyFrame(2000, 0);
+                Button record = form.Get<Button>("Record");
+                form.Get<Button>("EnableCamera").PerformClick();
+                VideoCaptureDevice preview = (VideoCaptureDevice)form.Field("FinalVideo");
+                Rig.AnswerFile(form, Path.Combine(folder, "take1"));
+                record.PerformClick();
+                Stopwatch clock = Stopwatch.StartNew();
+                Assert.Equal(new[] { "Stop", "Disable" }, Texts(form, "Record", "EnableCamera"));
+                Assert.False(preview.IsRunning);
+                Assert.True(Rig.Until(() => record.Text == "Record", 10000));
+                double run = clock.Elapsed.TotalSeconds;
+                Assert.Equal(new[] { "Record", "Run", "Enable" }, Texts(form, "Record", "RunSequence", "EnableCamera"));
+                Assert.Null(form.Field("FinalVideo"));
+                string probe = Rig.Probe(Path.Combine(folder, "take1.avi"));
+                Assert.StartsWith("width=640\nheight=480\n", probe);
+                double duration = double.Parse(probe.Split('=').Last(), CultureInfo.InvariantCulture);
+                Assert.InRange(duration, run - 0.5, run + 0.1);
+
+                // Stop during the first keyframe's move.
+                Rig.AnswerFile(form, Path.Combine(folder, "take2"));
+                record.PerformClick();
+                Rig.Until(() => false, 500);
+                record.PerformClick();
+                Assert.True(Rig.Until(() => record.Text == "Record"));
+                Assert.Equal(new[] { "Record", "Run", "Enable" }, Texts(form, "Record", "RunSequence", "EnableCamera"));
+                Assert.StartsWith("width=640\nheight=480\n", Rig.Probe(Path.Combine(folder, "take2.avi")));
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void CloseStopsEveryMotorAndClosesControllersCameraAndFile()
+        {
+            string folder = Folder();
+            using (Form1 form = Rig.Start())
+            {
+                form.Axis("Slide", 1, speed: 100);
+                form.AddKeyFrame(1000, 0);
+                Rig.AnswerFile(form, Path.Combine(folder, "take3"));
+                form.Get<Button>("Record").PerformClick();
+                Rig.Until(() => false, 500);
+                VideoCaptureDevice camera = (VideoCaptureDevice)form.Field("FinalVideo");
+                VideoFileWriter writer = (VideoFileWriter)form.Field("FileWriter");
+                List<Roboclaw> controllers = (List<Roboclaw>)form.Field("roboclaws");
+                Rig.Told();
+                form.Close();
+                Assert.Equal(new[] { "SIM1 (128) M1 Duty 0", "SIM1 (128) M2 Duty 0", "SIM2 (128) M1 Duty 0", "SIM2 (128) M2 Duty 0" }, Rig.Told());
+                Assert.All(controllers, c => Assert.False(c.IsOpen()));
+                Assert.False(camera.IsRunning || writer.IsOpen);
+                Assert.StartsWith("width=640\nheight=480\n", Rig.Probe(Path.Combine(folder, "take3.avi")));
+            }
+        }
+    }
+}
