@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Diagnostics;
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.Threading;
 
 namespace AForge.Video.DirectShow
@@ -113,7 +112,7 @@ namespace AForge.Video.DirectShow
             using (Font font = new Font(FontFamily.GenericSansSerif, 28))
                 for (int number = 1; !stopping; number++)
                 {
-                    using (Bitmap frame = new Bitmap(frameSize.Width, frameSize.Height, PixelFormat.Format24bppRgb))
+                    using (Bitmap frame = new Bitmap(frameSize.Width, frameSize.Height))
                     {
                         using (Graphics g = Graphics.FromImage(frame))
                         {
