@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
@@ -84,17 +83,16 @@ namespace CameraControl.Tests
                 VideoCaptureDevice preview = (VideoCaptureDevice)form.Field("FinalVideo");
                 Rig.AnswerFile(form, Path.Combine(folder, "take1"));
                 record.PerformClick();
-                Stopwatch clock = Stopwatch.StartNew();
                 Assert.Equal(new[] { "Stop", "Disable" }, Texts(form, "Record", "EnableCamera"));
                 Assert.False(preview.IsRunning);
                 Assert.True(Rig.Until(() => record.Text == "Record", 10000));
-                double run = clock.Elapsed.TotalSeconds;
                 Assert.Equal(new[] { "Record", "Run", "Enable" }, Texts(form, "Record", "RunSequence", "EnableCamera"));
                 Assert.Null(form.Field("FinalVideo"));
                 string probe = Rig.Probe(Path.Combine(folder, "take1.avi"));
                 Assert.StartsWith("width=640\nheight=480\n", probe);
                 double duration = double.Parse(probe.Split('=').Last(), CultureInfo.InvariantCulture);
-                Assert.InRange(duration, run - 0.5, run + 0.1);
+                // The slide's two moves take a second each.
+                Assert.InRange(duration, 1.9, 2.8);
 
                 // Stop during the first keyframe's move.
                 Rig.AnswerFile(form, Path.Combine(folder, "take2"));
