@@ -235,6 +235,8 @@ namespace CameraControl
                     FinalVideo.SignalToStop();
                     FinalVideo.WaitForStop();
                 }
+                if (FileWriter.IsOpen)
+                    FileWriter.Close();
                 FinalVideo = null;
                 Camera.BackgroundImage = null;
                 EnableCamera.Text = "Enable";
@@ -247,12 +249,27 @@ namespace CameraControl
         void FinalVideo_NewFrame(object sender, NewFrameEventArgs eventArgs)
         {
             // The event's frame is only valid inside the handler, so it is cloned. The writer and
-            // the preview each get their own copy, so they never share a bitmap.
+            // the preview each get their own copy, so they never share a bitmap. The copies that
+            // they replace are released.
+            if (this.video != null)
+                this.video.Dispose();
             this.video = (Bitmap)eventArgs.Frame.Clone();
-            Camera.BackgroundImage = (Bitmap)eventArgs.Frame.Clone();
-            // The Record button text is the recording flag. Frames are written only while it reads
-            // "Stop".
-            if (Record.Text == "Stop")
+            Bitmap frame = (Bitmap)eventArgs.Frame.Clone();
+            // The preview is set on the UI thread, and only while this camera is the active one.
+            Camera.BeginInvoke((Action)(() =>
+            {
+                if (sender != FinalVideo)
+                {
+                    frame.Dispose();
+                    return;
+                }
+                Image shown = Camera.BackgroundImage;
+                Camera.BackgroundImage = frame;
+                if (shown != null)
+                    shown.Dispose();
+            }));
+            // Frames are written only while the Record button reads "Stop" and the file is open.
+            if (Record.Text == "Stop" && FileWriter.IsOpen)
             {
                 long CurrentTick = DateTime.Now.Ticks;
                 // Ticks and TimeSpan both use 100 ns units. A frame 2 s after StartTick gets a
@@ -589,7 +606,7 @@ namespace CameraControl
 
             if (syncmoves.Checked)
             {
-                if (actions.SelectedIndex != 0)
+                if (actions.SelectedIndex != 0 && slidemove != 0)
                 {
                     // Pan speed and ramps are scaled by its distance relative to the slide's, so
                     // pan ends when the slide does. For example, slide 2000 at speed 1000 and pan
@@ -611,8 +628,8 @@ namespace CameraControl
                 }
                 else
                 {
-                    // On the first keyframe there is no previous position to scale from, so the
-                    // synced axes get 0 for speed and both ramps.
+                    // On the first keyframe, or when the slide stays put, there is no slide move
+                    // to scale from, so the synced axes get 0 for speed and both ramps.
                     PanAccel.Value = (decimal)0;
                     PanDeccel.Value = (decimal)0;
                     PanSpeed.Value = (decimal)0;
@@ -703,10 +720,12 @@ namespace CameraControl
         }
         private void RunSequence_Click(object sender, EventArgs e)
         {
-            // The button text is the run state. bw_Completed resets it to "Run".
+            // The button texts are the run state: Run and Record both read "Stop" during any run,
+            // and bw_Completed resets them.
             if (RunSequence.Text != "Stop")
             {
                 RunSequence.Text = "Stop";
+                Record.Text = "Stop";
                 bw.RunWorkerAsync();
             }
             else
@@ -724,6 +743,7 @@ namespace CameraControl
                 if (FinalVideo != null)
                     EnableCamera_Click(sender, e);
                 Record.Text = "Stop";
+                RunSequence.Text = "Stop";
                 FinalVideo = new VideoCaptureDevice(VideoCaptureDevices[Cameras.SelectedIndex].MonikerString);
                     FinalVideo.VideoResolution = FinalVideo.VideoCapabilities[0];
                     FinalVideo.NewFrame +=
@@ -769,9 +789,10 @@ namespace CameraControl
                     moving = moving | ismoving(TiltChannel.SelectedIndex);
                 if (rotateenabled == true)
                     moving = moving | ismoving(RotateChannel.SelectedIndex);
-                // actionactive is cleared only when every enabled axis reports idle. The worker
-                // then advances to the next keyframe.
-                if (moving == 0)
+                // actionactive is cleared only when every enabled axis reports idle on a poll of
+                // the current keyframe; polls left over from the previous one are ignored. The
+                // worker then advances to the next keyframe.
+                if (moving == 0 && (int)e.UserState == actionindex)
                     actionactive = false;
             }
         }
@@ -814,7 +835,7 @@ namespace CameraControl
                 bw.ReportProgress(0);
                 do
                 {
-                    bw.ReportProgress(1);
+                    bw.ReportProgress(1, i);
                     // Cancellation is checked on each poll, about every 10 ms. Returning here
                     // skips the remaining keyframes and goes straight to bw_Completed.
                     if (bw.CancellationPending == true)

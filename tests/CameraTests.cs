@@ -1,8 +1,10 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using AForge.Video.DirectShow;
 using AForge.Video.FFMPEG;
@@ -55,11 +57,20 @@ namespace CameraControl.Tests
             {
                 PictureBox camera = form.Get<PictureBox>("Camera");
                 Button enable = form.Get<Button>("EnableCamera");
+                Thread ui = Thread.CurrentThread;
+                bool offUi = false;
+                camera.BackgroundImageChanged += delegate { offUi |= Thread.CurrentThread != ui; };
                 enable.PerformClick();
                 Assert.Equal("Disable", enable.Text);
                 Image first = null;
-                Assert.True(Rig.Until(() => (first = camera.BackgroundImage) != null));
-                Assert.True(Rig.Until(() => camera.BackgroundImage != first));
+                Bitmap written = null;
+                Assert.True(Rig.Until(() => (first = camera.BackgroundImage) != null && (written = (Bitmap)form.Field("video")) != null));
+                Assert.True(Rig.Until(() => camera.BackgroundImage != first && form.Field("video") != written));
+                // Frames are shown on the UI thread, and each copy of a frame is released once the
+                // next one takes its place.
+                Assert.False(offUi);
+                Assert.Throws<ArgumentException>(() => first.Width);
+                Assert.Throws<ArgumentException>(() => written.Width);
                 Assert.Equal(new Size(640, 480), camera.BackgroundImage.Size);
                 enable.PerformClick();
                 Assert.Equal("Enable", enable.Text);
@@ -83,7 +94,7 @@ namespace CameraControl.Tests
                 VideoCaptureDevice preview = (VideoCaptureDevice)form.Field("FinalVideo");
                 Rig.AnswerFile(form, Path.Combine(folder, "take1"));
                 record.PerformClick();
-                Assert.Equal(new[] { "Stop", "Disable" }, Texts(form, "Record", "EnableCamera"));
+                Assert.Equal(new[] { "Stop", "Stop", "Disable" }, Texts(form, "Record", "RunSequence", "EnableCamera"));
                 Assert.False(preview.IsRunning);
                 Assert.True(Rig.Until(() => record.Text == "Record", 10000));
                 Assert.Equal(new[] { "Record", "Run", "Enable" }, Texts(form, "Record", "RunSequence", "EnableCamera"));
@@ -102,6 +113,21 @@ namespace CameraControl.Tests
                 Assert.True(Rig.Until(() => record.Text == "Record"));
                 Assert.Equal(new[] { "Record", "Run", "Enable" }, Texts(form, "Record", "RunSequence", "EnableCamera"));
                 Assert.StartsWith("width=640\nheight=480\n", Rig.Probe(Path.Combine(folder, "take2.avi")));
+
+                // Disable during a recording finishes the file. The sequence goes on, with the
+                // preview back if asked for, until Stop.
+                Rig.AnswerFile(form, Path.Combine(folder, "take4"));
+                record.PerformClick();
+                Rig.Until(() => false, 500);
+                Button enable = form.Get<Button>("EnableCamera");
+                enable.PerformClick();
+                Assert.False(((VideoFileWriter)form.Field("FileWriter")).IsOpen);
+                Assert.StartsWith("width=640\nheight=480\n", Rig.Probe(Path.Combine(folder, "take4.avi")));
+                enable.PerformClick();
+                Rig.Until(() => false, 300);
+                Assert.True(((VideoCaptureDevice)form.Field("FinalVideo")).IsRunning);
+                record.PerformClick();
+                Assert.True(Rig.Until(() => record.Text == "Record"));
                 form.Close();
             }
         }

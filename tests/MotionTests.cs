@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -87,10 +89,14 @@ namespace CameraControl.Tests
                     "SIM1 (128) M2 SpeedAccelDeccelPosition accel=750 speed=250 deccel=1000 position=500 buffer=1",
                     "SIM2 (128) M1 SpeedAccelDeccelPosition accel=1500 speed=500 deccel=2000 position=1000 buffer=1",
                 }, Rig.Told());
-                // The first keyframe has nothing to scale from: the synced axes get 0.
+                // The first keyframe, and one whose slide stays where the previous one left it, have
+                // no slide move to scale from: the synced axes get 0.
                 actions.SelectedIndex = 0;
                 actions.Raise("OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 10, 20, 0));
                 Assert.Equal("SIM1 (128) M2 SpeedAccelDeccelPosition accel=0 speed=0 deccel=0 position=0 buffer=1", Rig.Told()[1]);
+                form.AddKeyFrame(0, 800);
+                actions.Raise("OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 10, 20, 0));
+                Assert.Equal("SIM1 (128) M2 SpeedAccelDeccelPosition accel=0 speed=0 deccel=0 position=800 buffer=1", Rig.Told()[1]);
                 form.Close();
             }
         }
@@ -109,7 +115,7 @@ namespace CameraControl.Tests
                 Rig.Told();
                 Button run = form.Get<Button>("RunSequence");
                 run.PerformClick();
-                Assert.Equal("Stop", run.Text);
+                Assert.Equal(new[] { "Stop", "Stop" }, new[] { run.Text, form.Get<Button>("Record").Text });
                 List<long> times = new List<long>();
                 List<string> sent = new List<string>();
                 Stopwatch clock = Stopwatch.StartNew();
@@ -122,9 +128,24 @@ namespace CameraControl.Tests
                     }
                     return run.Text == "Run";
                 }));
-                Assert.Equal(new[] { 400, 300, 800, 600, 1200, 900 }.Select((p, i) =>
-                    "SIM1 (128) M" + (i % 2 + 1) + " SpeedAccelDeccelPosition accel=0 speed=" + (i % 2 == 0 ? 4000 : 1000) + " deccel=0 position=" + p + " buffer=0"), sent);
+                IEnumerable<string> keyFrames = new[] { 400, 300, 800, 600, 1200, 900 }.Select((p, i) =>
+                    "SIM1 (128) M" + (i % 2 + 1) + " SpeedAccelDeccelPosition accel=0 speed=" + (i % 2 == 0 ? 4000 : 1000) + " deccel=0 position=" + p + " buffer=0");
+                Assert.Equal(keyFrames, sent);
                 Assert.True(times[2] - times[0] >= 280 && times[4] - times[2] >= 280, string.Join(" ", times));
+
+                // Polls slower than the worker's 10 ms, as over a slow serial link, queue up: the
+                // ones left over from a keyframe must not end the next one.
+                ProgressChangedEventHandler slowPoll = (s, e) => Thread.Sleep(15);
+                form.bw.ProgressChanged += slowPoll;
+                sent.Clear();
+                run.PerformClick();
+                Assert.True(Rig.Until(() =>
+                {
+                    sent.AddRange(Rig.Told());
+                    return run.Text == "Run";
+                }, 10000));
+                Assert.Equal(keyFrames, sent);
+                form.bw.ProgressChanged -= slowPoll;
 
                 // Stop during the first keyframe's move: no other keyframe is sent.
                 form.Get<Button>("Clear").PerformClick();
