@@ -249,8 +249,7 @@ namespace CameraControl
         void FinalVideo_NewFrame(object sender, NewFrameEventArgs eventArgs)
         {
             // The event's frame is only valid inside the handler, so it is cloned. The writer and
-            // the preview each get their own copy, so they never share a bitmap. The copies that
-            // they replace are released.
+            // the preview each get their own copy, so they never share a bitmap.
             if (this.video != null)
                 this.video.Dispose();
             this.video = (Bitmap)eventArgs.Frame.Clone();
@@ -720,8 +719,7 @@ namespace CameraControl
         }
         private void RunSequence_Click(object sender, EventArgs e)
         {
-            // The button texts are the run state: Run and Record both read "Stop" during any run,
-            // and bw_Completed resets them.
+            // The button text is the run state. bw_Completed resets it to "Run".
             if (RunSequence.Text != "Stop")
             {
                 RunSequence.Text = "Stop";
@@ -789,9 +787,9 @@ namespace CameraControl
                     moving = moving | ismoving(TiltChannel.SelectedIndex);
                 if (rotateenabled == true)
                     moving = moving | ismoving(RotateChannel.SelectedIndex);
-                // actionactive is cleared only when every enabled axis reports idle on a poll of
-                // the current keyframe; polls left over from the previous one are ignored. The
-                // worker then advances to the next keyframe.
+                // Polls left over from the previous keyframe are ignored.
+                // actionactive is cleared only when every enabled axis reports idle. The worker
+                // then advances to the next keyframe.
                 if (moving == 0 && (int)e.UserState == actionindex)
                     actionactive = false;
             }
