@@ -596,9 +596,9 @@ namespace CameraControl
             int tiltmove = Math.Abs(actionlist[actions.SelectedIndex].tiltaction.pos - lasttiltpos);
             int rotatemove = Math.Abs(actionlist[actions.SelectedIndex].rotateaction.pos - lastrotatepos);
 
-            SlideAccel.Value = (decimal)actionlist[actions.SelectedIndex].slideaction.accel;
-            SlideDeccel.Value = (decimal)actionlist[actions.SelectedIndex].slideaction.deccel;
-            SlideSpeed.Value = (decimal)actionlist[actions.SelectedIndex].slideaction.speed;
+            SlideAccel.Value = actionlist[actions.SelectedIndex].slideaction.accel;
+            SlideDeccel.Value = actionlist[actions.SelectedIndex].slideaction.deccel;
+            SlideSpeed.Value = actionlist[actions.SelectedIndex].slideaction.speed;
             // Setting TrackBar.Value raises ValueChanged but not Scroll, so these assignments send
             // no extra move. The moves below send one per axis.
             Slide.Value = actionlist[actions.SelectedIndex].slideaction.pos;
@@ -610,56 +610,56 @@ namespace CameraControl
                     // Pan speed and ramps are scaled by its distance relative to the slide's, so
                     // pan ends when the slide does. For example, slide 2000 at speed 1000 and pan
                     // 500 gives a pan speed of 250. Integer division truncates.
-                    PanAccel.Value = (decimal)((accel * panmove) / slidemove);
-                    PanDeccel.Value = (decimal)((deccel * panmove) / slidemove);
-                    PanSpeed.Value = (decimal)((speed * panmove) / slidemove);
+                    PanAccel.Value = (accel * panmove) / slidemove;
+                    PanDeccel.Value = (deccel * panmove) / slidemove;
+                    PanSpeed.Value = (speed * panmove) / slidemove;
                     Pan.Value = actionlist[actions.SelectedIndex].panaction.pos;
 
-                    TiltAccel.Value = (decimal)((accel * tiltmove) / slidemove);
-                    TiltDeccel.Value = (decimal)((deccel * tiltmove) / slidemove);
-                    TiltSpeed.Value = (decimal)((speed * tiltmove) / slidemove);
+                    TiltAccel.Value = (accel * tiltmove) / slidemove;
+                    TiltDeccel.Value = (deccel * tiltmove) / slidemove;
+                    TiltSpeed.Value = (speed * tiltmove) / slidemove;
                     Tilt.Value = actionlist[actions.SelectedIndex].tiltaction.pos;
                     
-                    RotateAccel.Value = (decimal)((accel * rotatemove) / slidemove);
-                    RotateDeccel.Value = (decimal)((deccel * rotatemove) / slidemove);
-                    RotateSpeed.Value = (decimal)((speed * rotatemove) / slidemove);
+                    RotateAccel.Value = (accel * rotatemove) / slidemove;
+                    RotateDeccel.Value = (deccel * rotatemove) / slidemove;
+                    RotateSpeed.Value = (speed * rotatemove) / slidemove;
                     Rotate.Value = actionlist[actions.SelectedIndex].rotateaction.pos;
                 }
                 else
                 {
                     // On the first keyframe, or when the slide stays put, there is no slide move
                     // to scale from, so the synced axes get 0 for speed and both ramps.
-                    PanAccel.Value = (decimal)0;
-                    PanDeccel.Value = (decimal)0;
-                    PanSpeed.Value = (decimal)0;
+                    PanAccel.Value = 0;
+                    PanDeccel.Value = 0;
+                    PanSpeed.Value = 0;
                     Pan.Value = actionlist[actions.SelectedIndex].panaction.pos;
 
-                    TiltAccel.Value = (decimal)0;
-                    TiltDeccel.Value = (decimal)0;
-                    TiltSpeed.Value = (decimal)0;
+                    TiltAccel.Value = 0;
+                    TiltDeccel.Value = 0;
+                    TiltSpeed.Value = 0;
                     Tilt.Value = actionlist[actions.SelectedIndex].tiltaction.pos;
 
-                    RotateAccel.Value = (decimal)0;
-                    RotateDeccel.Value = (decimal)0;
-                    RotateSpeed.Value = (decimal)0;
+                    RotateAccel.Value = 0;
+                    RotateDeccel.Value = 0;
+                    RotateSpeed.Value = 0;
                     Rotate.Value = actionlist[actions.SelectedIndex].rotateaction.pos;
             }
             }
             else
             {
-                PanAccel.Value = (decimal)actionlist[actions.SelectedIndex].panaction.accel;
-                PanDeccel.Value = (decimal)actionlist[actions.SelectedIndex].panaction.deccel;
-                PanSpeed.Value = (decimal)actionlist[actions.SelectedIndex].panaction.speed;
+                PanAccel.Value = actionlist[actions.SelectedIndex].panaction.accel;
+                PanDeccel.Value = actionlist[actions.SelectedIndex].panaction.deccel;
+                PanSpeed.Value = actionlist[actions.SelectedIndex].panaction.speed;
                 Pan.Value = actionlist[actions.SelectedIndex].panaction.pos;
 
-                TiltAccel.Value = (decimal)actionlist[actions.SelectedIndex].tiltaction.accel;
-                TiltDeccel.Value = (decimal)actionlist[actions.SelectedIndex].tiltaction.deccel;
-                TiltSpeed.Value = (decimal)actionlist[actions.SelectedIndex].tiltaction.speed;
+                TiltAccel.Value = actionlist[actions.SelectedIndex].tiltaction.accel;
+                TiltDeccel.Value = actionlist[actions.SelectedIndex].tiltaction.deccel;
+                TiltSpeed.Value = actionlist[actions.SelectedIndex].tiltaction.speed;
                 Tilt.Value = actionlist[actions.SelectedIndex].tiltaction.pos;
 
-                RotateAccel.Value = (decimal)actionlist[actions.SelectedIndex].rotateaction.accel;
-                RotateDeccel.Value = (decimal)actionlist[actions.SelectedIndex].rotateaction.deccel;
-                RotateSpeed.Value = (decimal)actionlist[actions.SelectedIndex].rotateaction.speed;
+                RotateAccel.Value = actionlist[actions.SelectedIndex].rotateaction.accel;
+                RotateDeccel.Value = actionlist[actions.SelectedIndex].rotateaction.deccel;
+                RotateSpeed.Value = actionlist[actions.SelectedIndex].rotateaction.speed;
                 Rotate.Value = actionlist[actions.SelectedIndex].rotateaction.pos;
             }
             
